@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ControlFreak2;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class Level
@@ -35,14 +36,10 @@ public class Level
         shop.selectedWeaponMainTitle = Part<Text>("Title", s);
         shop.selectedWeaponMainImage = Part<Image>("Icon", s);
         shop.buyButtonMoneyText = Part<Text>("Price", s);
-        var buy = Part<Button>("Buy Button", s);
-        buy.onClick.AddListener(shop.BuyWeapon);
-        shop.buyButton = buy.gameObject;
+        shop.buyButton = Wire("Buy Button", s, shop.BuyWeapon);
         shop.moneyPackagesPanel = Make("Money Packages", s);
         shop.moneyPackagesPanel.SetActive(false);
-        var close = Part<Button>("Close Button", shop.moneyPackagesPanel);
-        close.onClick.AddListener(shop.closeMoneyPackagesPanel);
-        closeButton = close.gameObject;
+        closeButton = Wire("Close Button", shop.moneyPackagesPanel, shop.closeMoneyPackagesPanel);
         shop.weaponPower = Part<Image>("Power", s);
         shop.weaponFireRate = Part<Image>("Fire Rate", s);
         shop.weaponAccuracy = Part<Image>("Accuracy", s);
@@ -55,19 +52,17 @@ public class Level
         player.tag = "Player";
         player.AddComponent<Collider>();
         player.AddComponent<PlayerInventory>().weapons.Add(0);
-        gunPickup = Make("Weapon Pickup", null, 5, 0, 5);
+        gunPickup = Make("Weapon Pickup");
         gunPickup.AddComponent<WeaponPickup>().weaponNumber = 1;
         gunPickup.AddComponent<Touchgun>();
-        ammoPickup = Make("Ammo Pickup", null, -5, 0, 5);
+        ammoPickup = Make("Ammo Pickup");
         ammoPickup.AddComponent<AmmoPickup>().ammoToAdd = 30;
         ammoPickup.AddComponent<TouchAmmo>();
 
-        transport = Make("Transport Zone", null, 0, 0, 10).AddComponent<Transport>();
+        transport = Make("Transport Zone").AddComponent<Transport>();
         transport.teleportpoint = Make("Teleport Point", null, 50, 0, 50).transform;
         transport.yourplayer = player;
-        var go = Part<Button>("Transport Button", null);
-        go.onClick.AddListener(transport.oky);
-        transport.transportbutton = go.gameObject;
+        transport.transportbutton = Wire("Transport Button", null, transport.oky);
         transport.transportbutton.SetActive(false);
 
         var cam = Make("Main Camera", null, 0, 1, 0);
@@ -92,6 +87,13 @@ public class Level
     }
 
     static T Part<T>(string name, GameObject parent) where T : Component, new() => Make(name, parent).AddComponent<T>();
+
+    static GameObject Wire(string name, GameObject parent, UnityAction call)
+    {
+        var b = Part<Button>(name, parent);
+        b.onClick.AddListener(call);
+        return b.gameObject;
+    }
 
     //Placeholder sprite and fillings
     void AddWeapon(string name, int price, float power)
@@ -127,7 +129,7 @@ public class Level
     {
         var w = line.Trim().Split(' ', 3);
         string a = w.Length > 1 ? w[1] : "", said = "";
-        var items = shop.grid.children;
+        var items = shop.grid.children.ToList();
         switch ((w[0], w.Length))
         {
             case ("select", 2) when int.TryParse(a, out var n) && n >= 0 && n < items.Count:

@@ -103,18 +103,8 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position;
-        public List<Transform> children = new List<Transform>();
-        Transform up;
-
-        public Transform parent
-        {
-            get => up;
-            set
-            {
-                up = value;
-                value?.children.Add(this);
-            }
-        }
+        public Transform parent;
+        public IEnumerable<Transform> children => GameObject.scene.Select(g => g.transform).Where(t => t.parent == this);
     }
 
     public struct Vector2

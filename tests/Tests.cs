@@ -37,10 +37,7 @@ public class Tests
     {
         var l = New(150);
         l.Play("select 2");
-        var s = l.Play("buy");
-        Assert.Contains("money 150", s);
-        Assert.Contains("money packages shown", s);
-        Assert.Contains("Rifle locked", s);
+        Assert.Contains("money 150\nselected Rifle, price 250, fills 0.6 0.3 0.15 0.5\nbuy button shown, money packages shown\nitems: Pistol equipped, Shotgun locked, Rifle locked", l.Play("buy"));
         Assert.Equal(0, PlayerPrefs.GetInt("WEAPON_NO_2"));
         Assert.Contains("money packages hidden", l.Play("close"));
     }
