@@ -23,10 +23,10 @@ public class Tests
     [Fact]
     public void BuyingTakesMoneyAndIsSaved()
     {
-        var l = New(150);
+        var l = New(100);
         Assert.Contains("selected Shotgun, price 100, fills 0.8 0.4 0.2 0.5\nbuy button shown", l.Play("select 1"));
         var s = l.Play("buy");
-        Assert.Contains("money 50", s);
+        Assert.Contains("money 0", s);
         Assert.Contains("buy button hidden", s);
         Assert.Equal(1, PlayerPrefs.GetInt("WEAPON_NO_1"));
         Assert.Contains("Shotgun equipped", new Level(0).State());
