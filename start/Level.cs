@@ -129,11 +129,10 @@ public class Level
     {
         var w = line.Trim().Split(' ', 3);
         string a = w.Length > 1 ? w[1] : "", said = "";
-        var items = shop.grid.children.ToList();
         switch ((w[0], w.Length))
         {
-            case ("select", 2) when int.TryParse(a, out var n) && n >= 0 && n < items.Count:
-                said = Press(items[n].gameObject);
+            case ("select", 2) when int.TryParse(a, out var n) && shop.grid.children.ElementAtOrDefault(n) is Transform item:
+                said = Press(item.gameObject);
                 break;
             case ("buy", 1):
                 said = Press(shop.buyButton);
